@@ -132,9 +132,7 @@ public class Player : MonoBehaviour
         if (rb.velocity.y > maxJump)
         {
             moveLimitary = maxJump;
-            // This sets Z to zero, so hitting the jump cap also stops the player's horizontal
-            // movement for that frame.
-            rb.velocity = new Vector3(rb.velocity.x, moveLimitary, 0);
+            rb.velocity = new Vector3(rb.velocity.x, moveLimitary, rb.velocity.z);
         }
     }
 
