@@ -82,7 +82,7 @@ namespace UnityEngine
 
         static void EnviarATodos(GameObject objeto, string mensaje, object argumento)
         {
-            foreach (MonoBehaviour comportamiento in objeto.componentes.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour comportamiento in objeto.componentes.OfType<MonoBehaviour>())
             {
                 Enviar(comportamiento, mensaje, argumento);
             }
@@ -108,7 +108,7 @@ namespace UnityEngine
                 cuerpo.velocity = new Vector3(cuerpo.velocity.x, 0, cuerpo.velocity.z);
             }
 
-            foreach (Collider otro in Activos<Collider>().Where(c => c != propio).ToList())
+            foreach (Collider otro in Activos<Collider>().Where(c => c != propio))
             {
                 if (!Solapan(propio, otro))
                 {
