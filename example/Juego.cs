@@ -111,7 +111,7 @@ public class Juego
 
     void Esperar(float segundos)
     {
-        for (int i = (int)MathF.Round(segundos / Time.deltaTime); i > 0 && !Application.cerrada; i--)
+        for (int i = Escena.Fotogramas(segundos); i > 0 && !Application.cerrada; i--)
         {
             Escena.Fotograma();
         }

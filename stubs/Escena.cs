@@ -64,10 +64,12 @@ namespace UnityEngine
         {
             if (rutina.MoveNext())
             {
-                int espera = rutina.Current is WaitForSeconds w ? (int)MathF.Round(w.segundos / Time.deltaTime) : 1;
+                int espera = rutina.Current is WaitForSeconds w ? Fotogramas(w.segundos) : 1;
                 rutinas.Add((dueño, rutina, fotograma + espera));
             }
         }
+
+        public static int Fotogramas(float segundos) => (int)MathF.Round(segundos / Time.deltaTime);
 
         public static IEnumerable<T> Activos<T>() =>
             objetos.Where(o => o.activeSelf).SelectMany(o => o.componentes.OfType<T>());
