@@ -78,8 +78,6 @@ public class Player : MonoBehaviour
 	void Update() 
 	{
         //	if jump is pressed and the player is grounded then jump
-        float m = Input.GetAxis("Horizontal");
-
 
 		// The grounded value used here comes from the previous frame's overlap check.
 		if(Input.GetButtonDown("Jump") && (grounded)) 
@@ -94,7 +92,7 @@ public class Player : MonoBehaviour
 		//	check if player is on ground so he can jump
 		groundCollisions = Physics.OverlapSphere (groundCheck.position, 
 												 groundCheckRadius, 
-												 (int)groundLayer);
+												 groundLayer);
 		if(groundCollisions.Length > 0) 
 			grounded = true;
 		else 

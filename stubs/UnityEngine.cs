@@ -66,7 +66,6 @@ namespace UnityEngine
         internal static HashSet<string> pulsados = new HashSet<string>(), actuales = new HashSet<string>();
 
         public static void Pulsar(string boton) => pulsados.Add(boton);
-        public static float GetAxis(string eje) => 0;
         public static bool GetButtonDown(string boton) => actuales.Contains(boton);
     }
 
