@@ -125,12 +125,12 @@ public class Player : MonoBehaviour
 		
 		}
 
-        float moveLimitary = rb.velocity.y;
+        float jumpLimiter = rb.velocity.y;
 
         if (rb.velocity.y > maxJump)
         {
-            moveLimitary = maxJump;
-            rb.velocity = new Vector3(rb.velocity.x, moveLimitary, rb.velocity.z);
+            jumpLimiter = maxJump;
+            rb.velocity = new Vector3(rb.velocity.x, jumpLimiter, rb.velocity.z);
         }
     }
 
